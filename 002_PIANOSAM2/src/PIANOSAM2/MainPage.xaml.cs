@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using Microsoft.Phone.Controls;
-using Microsoft.Phone.Shell;
 using Microsoft.Advertising.Mobile.UI;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework;

@@ -1,0 +1,15 @@
+using System.Windows;
+using Microsoft.Phone.Controls;
+
+namespace PIANO
+{
+    public partial class App : Application
+    {
+        // Constructor: the frame that shows MainPage
+        public App()
+        {
+            InitializeComponent();
+            RootVisual = new PhoneApplicationFrame();
+        }
+    }
+}
