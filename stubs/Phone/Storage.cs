@@ -1,8 +1,6 @@
 // Stand-in for the phone: Windows Phone 7's isolated storage settings, kept in a file beside the app so that they last from one run to the next.
-using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using PhoneStandIn;
 
 namespace System.IO.IsolatedStorage
