@@ -28,7 +28,9 @@ namespace Tests
             Assert.True(Shows("checkBox1 checked"));
             Assert.True(Shows("checkBox2 unchecked height 72"));
             Assert.Equal("C#3", Text("textNoteCS0"));
-            Assert.Equal("C#4", Text("textNoteCS2"));
+            Assert.Equal("B3", Text("textNoteB0"));
+            Assert.Equal("C4", Text("textNoteC1"));
+            Assert.Equal("C#5", Text("textNoteCS2"));
         }
 
         [Fact]
@@ -85,7 +87,7 @@ namespace Tests
         }
 
         [Fact]
-        public void OctaveButtonsRenameTheKeysWithinTwoToSixAndReleaseEveryNote()
+        public void OctaveButtonsRenameAndRetuneTheKeysWithinTwoToSixAndReleaseEveryNote()
         {
             Phone.Tap("button1");
             Phone.Touch(A2);
@@ -94,13 +96,19 @@ namespace Tests
             Assert.True(Shows("NoteA2 Pictures/ButtonWhiteOFF.png"));
             Assert.Equal("sound stop Samples/Accordion/23.wav", Printed().Last());
             Assert.Equal("C#4", Text("textNoteCS0"));
-            Assert.Equal("C#5", Text("textNoteCS2"));
+            Assert.Equal("C#6", Text("textNoteCS2"));
+            Press(G2);
+            Assert.Equal("sound Samples/Accordion/33.wav", Printed()[^2]);
             for (int i = 0; i < 5; i++)
                 Phone.Tap("OctaveUp");
             Assert.Equal("C#6", Text("textNoteCS0"));
+            Press(CSharp3);
+            Assert.Equal("sound Samples/Accordion/63.wav", Printed()[^2]);
             for (int i = 0; i < 9; i++)
                 Phone.Tap("OctaveDown");
             Assert.Equal("C#2", Text("textNoteCS0"));
+            Press(CSharp3);
+            Assert.Equal("sound Samples/Accordion/15.wav", Printed()[^2]);
         }
 
         [Fact]
@@ -108,10 +116,10 @@ namespace Tests
         {
             Phone.Tap("checkBox2");
             Assert.Equal("Do#3", Text("textNoteCS0"));
-            Assert.Equal("Sol#3", Text("textNoteGS1"));
-            Assert.Equal("Do4", Text("textNoteC2"));
+            Assert.Equal("Sol#4", Text("textNoteGS1"));
+            Assert.Equal("Do5", Text("textNoteC2"));
             Phone.Tap("checkBox2");
-            Assert.Equal("G#3", Text("textNoteGS1"));
+            Assert.Equal("G#4", Text("textNoteGS1"));
             Phone.Tap("checkBox1");
             Assert.Equal("", Text("textNoteGS1"));
             Assert.True(Shows("checkBox2 unchecked height 0"));

@@ -114,31 +114,33 @@ namespace PIANO
 
         private void ChangeInstrument()
         {
-            C1SHARP = "Samples/Accordion/3.wav";
-            D1 = "Samples/Accordion/4.wav";
-            D1SHARP = "Samples/Accordion/5.wav";
-            E1 = "Samples/Accordion/6.wav";
-            F1 = "Samples/Accordion/7.wav";
-            F1SHARP = "Samples/Accordion/8.wav";
-            G1 = "Samples/Accordion/9.wav";
-            G1SHARP = "Samples/Accordion/10.wav";
-            A1 = "Samples/Accordion/11.wav";
-            A1SHARP = "Samples/Accordion/12.wav";
-            B1 = "Samples/Accordion/13.wav";
-            C2 = "Samples/Accordion/14.wav";
-            C2SHARP = "Samples/Accordion/15.wav";
-            D2 = "Samples/Accordion/16.wav";
-            D2SHARP = "Samples/Accordion/17.wav";
-            E2 = "Samples/Accordion/18.wav";
-            F2 = "Samples/Accordion/19.wav";
-            F2SHARP = "Samples/Accordion/20.wav";
-            G2 = "Samples/Accordion/21.wav";
-            G2SHARP = "Samples/Accordion/22.wav";
-            A2 = "Samples/Accordion/23.wav";
-            A2SHARP = "Samples/Accordion/24.wav";
-            B2 = "Samples/Accordion/25.wav";
-            C3 = "Samples/Accordion/26.wav";
-            C3SHARP = "Samples/Accordion/27.wav";
+            // the samples of the octave shown, 12 to an octave
+            int shift = 12 * (octave - 3);
+            C1SHARP = "Samples/Accordion/" + (3 + shift) + ".wav";
+            D1 = "Samples/Accordion/" + (4 + shift) + ".wav";
+            D1SHARP = "Samples/Accordion/" + (5 + shift) + ".wav";
+            E1 = "Samples/Accordion/" + (6 + shift) + ".wav";
+            F1 = "Samples/Accordion/" + (7 + shift) + ".wav";
+            F1SHARP = "Samples/Accordion/" + (8 + shift) + ".wav";
+            G1 = "Samples/Accordion/" + (9 + shift) + ".wav";
+            G1SHARP = "Samples/Accordion/" + (10 + shift) + ".wav";
+            A1 = "Samples/Accordion/" + (11 + shift) + ".wav";
+            A1SHARP = "Samples/Accordion/" + (12 + shift) + ".wav";
+            B1 = "Samples/Accordion/" + (13 + shift) + ".wav";
+            C2 = "Samples/Accordion/" + (14 + shift) + ".wav";
+            C2SHARP = "Samples/Accordion/" + (15 + shift) + ".wav";
+            D2 = "Samples/Accordion/" + (16 + shift) + ".wav";
+            D2SHARP = "Samples/Accordion/" + (17 + shift) + ".wav";
+            E2 = "Samples/Accordion/" + (18 + shift) + ".wav";
+            F2 = "Samples/Accordion/" + (19 + shift) + ".wav";
+            F2SHARP = "Samples/Accordion/" + (20 + shift) + ".wav";
+            G2 = "Samples/Accordion/" + (21 + shift) + ".wav";
+            G2SHARP = "Samples/Accordion/" + (22 + shift) + ".wav";
+            A2 = "Samples/Accordion/" + (23 + shift) + ".wav";
+            A2SHARP = "Samples/Accordion/" + (24 + shift) + ".wav";
+            B2 = "Samples/Accordion/" + (25 + shift) + ".wav";
+            C3 = "Samples/Accordion/" + (26 + shift) + ".wav";
+            C3SHARP = "Samples/Accordion/" + (27 + shift) + ".wav";
         }
 
         // Initialize Playing Sound Effect
@@ -815,6 +817,8 @@ namespace PIANO
                 octave--;
             DisplayNotation();
             AllNoteOff();
+            ChangeInstrument();
+            SampleInitSE();
 
             ArrowRefresh.Start();
         }
@@ -825,6 +829,8 @@ namespace PIANO
                 octave++;
             DisplayNotation();
             AllNoteOff();
+            ChangeInstrument();
+            SampleInitSE();
             ArrowRefresh.Start();
         }
 
@@ -845,20 +851,20 @@ namespace PIANO
                     textNoteA0.Text = "A" + (octave);
                     textNoteAS0.Text = "A#" + (octave);
                     textNoteB0.Text = "B" + (octave);
-                    textNoteC1.Text = "C" + (octave);
-                    textNoteCS1.Text = "C#" + (octave);
-                    textNoteD1.Text = "D" + (octave);
-                    textNoteDS1.Text = "D#" + (octave);
-                    textNoteE1.Text = "E" + (octave);
-                    textNoteF1.Text = "F" + (octave);
-                    textNoteFS1.Text = "F#" + (octave);
-                    textNoteG1.Text = "G" + (octave);
-                    textNoteGS1.Text = "G#" + (octave);
-                    textNoteA1.Text = "A" + (octave);
-                    textNoteAS1.Text = "A#" + (octave);
-                    textNoteB1.Text = "B" + (octave);
-                    textNoteC2.Text = "C" + (octave + 1);
-                    textNoteCS2.Text = "C#" + (octave + 1);
+                    textNoteC1.Text = "C" + (octave + 1);
+                    textNoteCS1.Text = "C#" + (octave + 1);
+                    textNoteD1.Text = "D" + (octave + 1);
+                    textNoteDS1.Text = "D#" + (octave + 1);
+                    textNoteE1.Text = "E" + (octave + 1);
+                    textNoteF1.Text = "F" + (octave + 1);
+                    textNoteFS1.Text = "F#" + (octave + 1);
+                    textNoteG1.Text = "G" + (octave + 1);
+                    textNoteGS1.Text = "G#" + (octave + 1);
+                    textNoteA1.Text = "A" + (octave + 1);
+                    textNoteAS1.Text = "A#" + (octave + 1);
+                    textNoteB1.Text = "B" + (octave + 1);
+                    textNoteC2.Text = "C" + (octave + 2);
+                    textNoteCS2.Text = "C#" + (octave + 2);
                 }
                 else
                 {
@@ -873,20 +879,20 @@ namespace PIANO
                     textNoteA0.Text = "La" + (octave);
                     textNoteAS0.Text = "La#" + (octave);
                     textNoteB0.Text = "Si" + (octave);
-                    textNoteC1.Text = "Do" + (octave);
-                    textNoteCS1.Text = "Do#" + (octave);
-                    textNoteD1.Text = "Re" + (octave);
-                    textNoteDS1.Text = "Re#" + (octave);
-                    textNoteE1.Text = "Mi" + (octave);
-                    textNoteF1.Text = "Fa" + (octave);
-                    textNoteFS1.Text = "Fa#" + (octave);
-                    textNoteG1.Text = "Sol" + (octave);
-                    textNoteGS1.Text = "Sol#" + (octave);
-                    textNoteA1.Text = "La" + (octave);
-                    textNoteAS1.Text = "La#" + (octave);
-                    textNoteB1.Text = "Si" + (octave);
-                    textNoteC2.Text = "Do" + (octave + 1);
-                    textNoteCS2.Text = "Do#" + (octave + 1);
+                    textNoteC1.Text = "Do" + (octave + 1);
+                    textNoteCS1.Text = "Do#" + (octave + 1);
+                    textNoteD1.Text = "Re" + (octave + 1);
+                    textNoteDS1.Text = "Re#" + (octave + 1);
+                    textNoteE1.Text = "Mi" + (octave + 1);
+                    textNoteF1.Text = "Fa" + (octave + 1);
+                    textNoteFS1.Text = "Fa#" + (octave + 1);
+                    textNoteG1.Text = "Sol" + (octave + 1);
+                    textNoteGS1.Text = "Sol#" + (octave + 1);
+                    textNoteA1.Text = "La" + (octave + 1);
+                    textNoteAS1.Text = "La#" + (octave + 1);
+                    textNoteB1.Text = "Si" + (octave + 1);
+                    textNoteC2.Text = "Do" + (octave + 2);
+                    textNoteCS2.Text = "Do#" + (octave + 2);
                 }
             }
             else
