@@ -88,6 +88,24 @@ namespace Tests
         }
 
         [Fact]
+        public void EachPassOfTheLettersSpeedsTheFieldUpUntilItRunsFlatOut()
+        {
+            StartGame(M3);
+            Phone.Wait(1500);
+            // Past the start wall, onto the edge column that game B's letters never light
+            for (int i = 0; i < 8; i++)
+                Press(Right);
+            Phone.Wait(6000);
+            int score = int.Parse(Text("textScore"));
+            Phone.Wait(1300);
+            Assert.Equal(score + 200, int.Parse(Text("textScore")));
+            Phone.Wait(30000);
+            score = int.Parse(Text("textScore"));
+            Phone.Wait(100);
+            Assert.True(int.Parse(Text("textScore")) >= score + 200);
+        }
+
+        [Fact]
         public void PauseStopsTheFieldAndTheShipUntilPressedAgain()
         {
             StartGame(M1);

@@ -149,6 +149,7 @@ namespace GWBALL
             {
                 MyMatrix.LetterIndex = 0;
                 MyMatrix.SpeedSpace -= 20;
+                TimerLed.Interval = TimeSpan.FromMilliseconds(Math.Max(0, MyMatrix.SpeedSpace));
             }
             else
                 MyMatrix.LetterIndex++;

@@ -192,8 +192,19 @@ namespace System.Windows.Threading
     public class DispatcherTimer
     {
         internal long Due;
+        private TimeSpan interval;
 
-        public TimeSpan Interval { get; set; }
+        // The phone refuses a negative Interval
+        public TimeSpan Interval
+        {
+            get { return interval; }
+            set
+            {
+                if (value < TimeSpan.Zero)
+                    throw new ArgumentOutOfRangeException("value");
+                interval = value;
+            }
+        }
 
         public event EventHandler Tick;
 
