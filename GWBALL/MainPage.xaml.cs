@@ -314,8 +314,8 @@ namespace GWBALL
         {
             if (TouchGrid[0, 0] > TouchGrid[0, 1]) ALeftPush();
             if (TouchGrid[0, 0] < TouchGrid[0, 1]) ALeftRelease();
-            if (TouchGrid[1, 0] > TouchGrid[1, 1]) ARotationPush();
-            if (TouchGrid[1, 0] < TouchGrid[1, 1]) ARotationRelease();
+            if (TouchGrid[1, 0] > TouchGrid[1, 1]) AUpPush();
+            if (TouchGrid[1, 0] < TouchGrid[1, 1]) AUpRelease();
             if (TouchGrid[2, 0] > TouchGrid[2, 1]) ARightPush();
             if (TouchGrid[2, 0] < TouchGrid[2, 1]) ARightRelease();
             if (TouchGrid[3, 0] > TouchGrid[3, 1]) ABottomPush();
@@ -358,7 +358,7 @@ namespace GWBALL
             ARight.Source = ButtonR;
         }
 
-        private void ARotationPush()
+        private void AUpPush()
         {
             AUp.Source = ButtonP;
             if (MyMatrix.MovingLed != "down" && !MyMatrix.isGamePaused && MyMatrix.isGameActive && !MyMatrix.infoDisplay)
@@ -367,7 +367,7 @@ namespace GWBALL
                 UpdateUserSpace();
             }
         }
-        private void ARotationRelease()
+        private void AUpRelease()
         {
             AUp.Source = ButtonR;
         }
