@@ -242,7 +242,7 @@ namespace GWBALL
             {
                 TouchCollection touchCollection = TouchPanel.GetState();
 
-                ResetNotes();
+                ResetTouchGrid();
                 if (touchCollection.Count == 1)
                 {
                     PositionTouch(touchCollection[0].Position.X, touchCollection[0].Position.Y);
@@ -276,7 +276,7 @@ namespace GWBALL
 
 
         // Reseting control
-        private void ResetNotes()
+        private void ResetTouchGrid()
         {
             for (int i = 0; i <= 6; i++)
                 TouchGrid[i, 0] = 0;
@@ -284,28 +284,28 @@ namespace GWBALL
 
 
         // Position control
-        private void PositionTouch(float NotePositionX, float NotePositionY)
+        private void PositionTouch(float TouchPositionX, float TouchPositionY)
         {
 
-            if (NotePositionX >= 220 && NotePositionX <= 350 && NotePositionY >= 50 && NotePositionY <= 160)
+            if (TouchPositionX >= 220 && TouchPositionX <= 350 && TouchPositionY >= 50 && TouchPositionY <= 160)
                 TouchGrid[0, 0] = 1;
 
-            if (NotePositionX >= 50 && NotePositionX <= 190 && NotePositionY >= 50 && NotePositionY <= 160)
+            if (TouchPositionX >= 50 && TouchPositionX <= 190 && TouchPositionY >= 50 && TouchPositionY <= 160)
                 TouchGrid[1, 0] = 1;
 
-            if (NotePositionX >= 220 && NotePositionX <= 350 && NotePositionY >= 620 && NotePositionY <= 730)
+            if (TouchPositionX >= 220 && TouchPositionX <= 350 && TouchPositionY >= 620 && TouchPositionY <= 730)
                 TouchGrid[2, 0] = 1;
 
-            if (NotePositionX >= 50 && NotePositionX <= 190 && NotePositionY >= 620 && NotePositionY <= 730)
+            if (TouchPositionX >= 50 && TouchPositionX <= 190 && TouchPositionY >= 620 && TouchPositionY <= 730)
                 TouchGrid[3, 0] = 1;
 
-            if (NotePositionX >= 40 && NotePositionX <= 90 && NotePositionY >= 230 && NotePositionY <= 330)
+            if (TouchPositionX >= 40 && TouchPositionX <= 90 && TouchPositionY >= 230 && TouchPositionY <= 330)
                 TouchGrid[4, 0] = 1;
 
-            if (NotePositionX >= 390 && NotePositionX <= 440 && NotePositionY >= 50 && NotePositionY <= 160)
+            if (TouchPositionX >= 390 && TouchPositionX <= 440 && TouchPositionY >= 50 && TouchPositionY <= 160)
                 TouchGrid[5, 0] = 1;
 
-            if (NotePositionX >= 40 && NotePositionX <= 90 && NotePositionY >= 490 && NotePositionY <= 590)
+            if (TouchPositionX >= 40 && TouchPositionX <= 90 && TouchPositionY >= 490 && TouchPositionY <= 590)
                 TouchGrid[6, 0] = 1;
         }
 
