@@ -41,7 +41,7 @@ namespace GWBALL
             MyMatrix.RandomX = new Random((int)(DateTime.Now.Ticks));
             SupportedOrientations = SupportedPageOrientation.Landscape;
             grid1.RenderTransformOrigin = new Point(0.5, 0.5);
-            OrientationChanged += new EventHandler<OrientationChangedEventArgs>(Page1_OrientationChanged);
+            OrientationChanged += new EventHandler<OrientationChangedEventArgs>(MainPage_OrientationChanged);
             MyMatrix.MatrixLed = new int[22, 16];
             textScore.Text = "";
             textRecord.Text = "";
@@ -53,7 +53,7 @@ namespace GWBALL
 
         }
         // Orientation Sample
-        private void Page1_OrientationChanged(object sender, OrientationChangedEventArgs e)
+        private void MainPage_OrientationChanged(object sender, OrientationChangedEventArgs e)
         {
             RotateTransform rt = new RotateTransform();
             if (Orientation == PageOrientation.LandscapeLeft)

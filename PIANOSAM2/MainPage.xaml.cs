@@ -62,7 +62,7 @@ namespace PIANO
             SampleInitSE();
             SupportedOrientations = SupportedPageOrientation.Landscape;
             grid1.RenderTransformOrigin = new System.Windows.Point(0.5, 0.5);
-            OrientationChanged += new EventHandler<OrientationChangedEventArgs>(Page1_OrientationChanged);
+            OrientationChanged += new EventHandler<OrientationChangedEventArgs>(MainPage_OrientationChanged);
             for (Int32 X = 0; X <= 13; X++)
             {
                 for (Int32 Y = 0; Y <= 1; Y++)
@@ -83,7 +83,7 @@ namespace PIANO
          
         }
 
-        private void Page1_OrientationChanged(object sender, OrientationChangedEventArgs e)
+        private void MainPage_OrientationChanged(object sender, OrientationChangedEventArgs e)
         {
             RotateTransform pageRotation = new RotateTransform();
             RotateTransform labelRotation = new RotateTransform();
