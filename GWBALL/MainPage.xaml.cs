@@ -69,6 +69,7 @@ namespace GWBALL
             if (!MyMatrix.infoDisplay)
             {
                 grid2.Height = 480; MyMatrix.infoDisplay = true;
+                TimerLed.Stop();
                 e.Cancel = true;
             }
             else
@@ -398,7 +399,7 @@ namespace GWBALL
                 textBlockGame.Text = "GAME A";
                 PlaySound("Menu.wav");
             }
-            else
+            else if (MyMatrix.isGameActive && !MyMatrix.infoDisplay)
             {
                 if (!MyMatrix.isGamePaused)
                 {
@@ -427,7 +428,7 @@ namespace GWBALL
         private void M2Push()
         {
             if (MyMatrix.SoundEffects && !MyMatrix.infoDisplay) { MyMatrix.SoundEffects = false; MuteIcon.Opacity = 1; }
-            else { MyMatrix.SoundEffects = true; MuteIcon.Opacity = 0.1; }
+            else if (!MyMatrix.infoDisplay) { MyMatrix.SoundEffects = true; MuteIcon.Opacity = 0.1; }
             MyMatrix.Sauvegarde();
             AM2.Source = ModeP;
         }
@@ -450,7 +451,7 @@ namespace GWBALL
                 PlaySound("Menu.wav");
             }
 
-            else
+            else if (MyMatrix.isGameActive && !MyMatrix.infoDisplay)
             {
                 if (!MyMatrix.isGamePaused)
                 {
@@ -890,7 +891,8 @@ namespace GWBALL
             if (MyMatrix.SoundEffects)
             {
                 FrameworkDispatcher.Update();
-                SoundEffect.FromStream(TitleContainer.OpenStream("Sounds/" + Sound)).Play();
+                using (var stream = TitleContainer.OpenStream("Sounds/" + Sound))
+                    SoundEffect.FromStream(stream).Play();
             }
         }
 
@@ -908,6 +910,7 @@ namespace GWBALL
         {
             grid2.Height = 0;
             MyMatrix.infoDisplay = false;
+            if (MyMatrix.isGameActive && !MyMatrix.isGamePaused) TimerLed.Start();
         }
 
         private void buttonRate_Click(object sender, RoutedEventArgs e)

@@ -74,6 +74,7 @@ namespace Tests
             Assert.Equal(".oooo...........", field[19]);
             Assert.Equal(".o..............", field[20]);
             Assert.Equal(3, Printed().Count(line => line == "sound Sounds/Move3.wav"));
+            AssertClosed("Sounds/Move3.wav");
         }
 
         [Fact]
@@ -161,6 +162,18 @@ namespace Tests
             Crash();
             Assert.Equal("60", Text("textScore"));
             Assert.Equal(90, IsolatedStorageSettings.ApplicationSettings["SpacePointRecord"]);
+
+            // On the info panel, the mode zone neither starts the ended game again nor pauses the next one
+            Phone.Back();
+            Press(M1);
+            Press(M1);
+            Phone.Wait(1000);
+            Assert.Equal("60", Text("textScore"));
+            Press(M1);
+            Phone.Tap("button1");
+            Press(M1);
+            Press(Up);
+            Assert.Equal((4, 7), Ship());
         }
 
         [Fact]
@@ -178,6 +191,12 @@ namespace Tests
             Assert.True(Shows("MuteIcon Pics/Mute.png opacity 0.1"));
             Phone.Wait(300);
             Assert.Equal("sound Sounds/Move3.wav", Printed().Last());
+
+            // The info panel leaves the sound as it is
+            Press(M2);
+            Phone.Back();
+            Press(M2);
+            Assert.True(Shows("MuteIcon Pics/Mute.png"));
         }
 
         [Fact]
@@ -200,9 +219,17 @@ namespace Tests
         [Fact]
         public void BackInPlayShowsTheInfoPanelAndOnTheInfoPanelLeaves()
         {
-            Phone.Tap("button1");
+            StartGame(M1);
+            Phone.Wait(300);
             Assert.False(Phone.Back());
             Assert.Equal(480, Height("grid2"));
+            // The game waits behind the panel and goes on with play
+            Phone.Wait(3000);
+            Assert.Equal("10", Text("textScore"));
+            Phone.Tap("button1");
+            Phone.Wait(300);
+            Assert.Equal("20", Text("textScore"));
+            Assert.False(Phone.Back());
             Assert.True(Phone.Back());
             Assert.Equal("exit", Printed().Last());
         }

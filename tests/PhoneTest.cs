@@ -46,6 +46,12 @@ namespace Tests
             return Phone.Show().Split(Environment.NewLine).Contains(line);
         }
 
+        // Opens a file of the app's alone: throws while a stream that the app opened still holds it
+        protected static void AssertClosed(string file)
+        {
+            File.Open(Path.Combine(AppContext.BaseDirectory, file), FileMode.Open, FileAccess.Read, FileShare.None).Dispose();
+        }
+
         protected string[] Printed()
         {
             return Output.ToString().Split(Environment.NewLine, StringSplitOptions.RemoveEmptyEntries);
