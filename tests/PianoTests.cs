@@ -31,6 +31,7 @@ namespace Tests
             Assert.Equal("B3", Text("textNoteB0"));
             Assert.Equal("C4", Text("textNoteC1"));
             Assert.Equal("C#5", Text("textNoteCS2"));
+            AssertClosed("Samples/Accordion/3.wav");
         }
 
         [Fact]
